@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class CheckPoint : MonoBehaviour
+{
+    /// <summary>
+    /// This counter is shared by all checkpoints, so index records the order they were passed in.
+    /// Every Start resets it to zero.
+    /// </summary>
+    public static int gobalIndex;
+
+    public GameObject flag;
+    public Texture unCheck;
+    public Texture check;
+
+    private int index;
+    private bool bChecked;
+
+    private Material ownFlagMat;
+
+    private GameObject g;    
+
+	void Start ()
+    {
+        gobalIndex = 0;
+        
+        index = 0;
+        bChecked = false;
+
+        renderer.enabled = false;
+
+        // Only the flag's second material is retextured.
+        ownFlagMat = (Material)flag.renderer.materials.GetValue(1);
+        g = GameObject.Find("wrongWay");
+	}
+
+    public void Init()
+    {
+        index = 0;
+        bChecked = false;
+
+        ownFlagMat.SetTexture("_MainTex", unCheck);
+    }
+
+    public int GetIndex()
+    {
+        return index;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Only the car body counts, and each checkpoint counts only once until Init.
+        if (other.name != "Body" || bChecked)
+            return;
+
+        if (g != null)
+            g.GetComponent<WrongWayScript>().recordCheckPoint();
+        gobalIndex++;
+        index = gobalIndex;       
+        bChecked = true;
+
+        ownFlagMat.SetTexture("_MainTex", check);
+        audio.Play();
+    }
+}

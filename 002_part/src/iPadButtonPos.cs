@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+
+/// <summary>
+/// Holds no logic of its own.
+/// </summary>
+public class iPadButtonPos : MonoBehaviour {
+
+}
