@@ -54,6 +54,7 @@ public class BlockManager : MonoBehaviour {
             // 1.5 with a gap of 4 moves 34.
             curPos.x += size.x + blockInterval;
         }		
+        Init();
 	}
 
     /// <summary>

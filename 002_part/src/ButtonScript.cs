@@ -155,7 +155,7 @@ public class ButtonScript : MonoBehaviour {
 	}
 	public void clickBackButtonInCar(){
 		menu_perss.Play();
-		MainMenuAlpha.FadeOutAlpha=true;
+		MainMenuFadeScript.FadeOutAlpha=true;
 		TitleMoveScript.Outjudge=true;
 		// -1 skips setting a selected car and runs only the Back branch.
 		this.clickCarButton(-1,"Back");
@@ -172,7 +172,7 @@ public class ButtonScript : MonoBehaviour {
 		menu_perss.Play();
 		buttonShakeScript.moveJudge=false;
 
-		MainMenuAlpha.FadeInAlpha=true;
+		MainMenuFadeScript.FadeInAlpha=true;
 		MainMenuFadeScript.FadeInAlpha=true;
 		TitleMoveScript.Injudge=true;
 

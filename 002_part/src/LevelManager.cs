@@ -288,6 +288,9 @@ public class LevelManager : MonoBehaviour
 			s.shooting = true;
 		}
 		ptrSmoothFollow.Pass(watchFireworkPosition.position);
+		// The colour blocks picked up in this level are saved for the menu.
+		foreach(BlockManager blockManager in FindObjectsOfType(typeof(BlockManager)))
+			blockManager.SaveData();
 		int time = ptrTimer.GetTime();
 		// Time score is seconds under the 300 second cap, floored at zero; for example 120 seconds
 		// gives 180 times 10 points.

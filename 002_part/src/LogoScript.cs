@@ -75,7 +75,10 @@ public class LogoScript : MonoBehaviour
 	{
 		if (judge) {
 			if (creatFlagButtonScript.displayNum != lastPlace) {
-				
+				// The shown logo follows the newly chosen country.
+				backup.active = false;
+				displaylogoButton [creatFlagButtonScript.displayNum].gameObject.active = true;
+				backup = displaylogoButton [creatFlagButtonScript.displayNum].gameObject;
 			}
 			lastPlace = creatFlagButtonScript.displayNum;
 			judge = false;
@@ -90,6 +93,9 @@ public class LogoScript : MonoBehaviour
 	
 	void run (string countryName)
 	{
+		// Opens the chosen country's domain in a new browser window, as logoA10Script does.
+		link = XMlScript.countryDomain [System.Array.IndexOf (XMlScript.countryName, countryName)];
+		Application.ExternalEval ("window.open( '" + link + "')");
 	}
 	
 	public void ARG ()

@@ -59,7 +59,7 @@ public class TitleMoveScript : MonoBehaviour{
 			}
 		}
 		
-		if(moveJudge||(Outjudge&&!MainMenuAlpha.FadeOutAlpha))
+		if(moveJudge||(Outjudge&&!MainMenuFadeScript.FadeOutAlpha))
 		{
 			// The end point is set 0.2 forward in z from endGame.
 			Vector3 end=new Vector3(endGame.position.x,endGame.position.y,endGame.position.z+0.2f);

@@ -80,7 +80,7 @@ public class UIPlusScript : MonoBehaviour {
 			num=1;
 			currentStatus="SelectCar";
 			buttonScript.startJudge=false;	
-			MainMenuAlpha.judge=true;
+			MainMenuFadeScript.judge=true;
 			
 			for(int i=0;i!=selectCar.Length;i++)
 			{
@@ -95,7 +95,7 @@ public class UIPlusScript : MonoBehaviour {
 		{
 			cameraPathScript.enterLevel=false;
 			
-			MainMenuAlpha.judge=true;
+			MainMenuFadeScript.judge=true;
 			camera.transform.position=cameraPathScript.endPath[0];
 			iTween.LookTo(camera,iTween. Hash("looktarget", screen.transform.position, "time", 1));
 			num=2;
@@ -191,7 +191,7 @@ public class UIPlusScript : MonoBehaviour {
 			play.SetActiveRecursively(false);
 		}
 		
-		if(MainMenuAlpha.FadeOutAlpha==false)
+		if(MainMenuFadeScript.FadeOutAlpha==false)
 		{
 			if(snap!=-1)
 			{	

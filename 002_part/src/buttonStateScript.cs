@@ -6,10 +6,12 @@ public class buttonStateScript : MonoBehaviour {
 	void Start () {
 	}
 	/// <summary>
-	/// This method does nothing.
+	/// Enables or disables the child UIButton, as levelStateScript.levelState does.
 	/// </summary>
 	public void buttonState(bool judge)
 	{
+		if(transform.GetComponentInChildren<UIButton>()!=null)
+		transform.GetComponentInChildren<UIButton>().controlIsEnabled=judge;
 	}
 	// Update is called once per frame
 	void Update () {

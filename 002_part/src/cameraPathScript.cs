@@ -21,6 +21,9 @@ public class cameraPathScript : MonoBehaviour
 	void Start()
 	{
 		start=transform.gameObject.transform.rotation;
+		// The way back from car select to the title is path "1" reversed.
+		endPath=iTweenPath.GetPath("1");
+		System.Array.Reverse(endPath);
 		// On re-entry from a level the camera starts at the first path point, not its scene
 		// position, and turns to face the car-select target.
 		if(enterLevel)
@@ -29,6 +32,12 @@ public class cameraPathScript : MonoBehaviour
 		
 		iTween.LookTo(transform.gameObject,iTween.Hash("looktarget",GameObject.Find("SelectCarLookAt").transform.position,"time",1));
 		}
+	}
+
+	// Sent on arrival at the end of path "1" (iTweenEvent.complete): car select opens.
+	void play()
+	{
+		UIPlusScript.num=1;
 	}
 
 	void  Update()

@@ -32,9 +32,9 @@ public class levelScript : MonoBehaviour {
 	/// <summary>
 	/// Points needed for 2 and 3 stars, indexed by level 0..11. Both arrays must hold 12 entries.
 	/// </summary>
-	int[] star2Require=new int[]{2300,2300,2200,2200,2250,2300,
+	public static int[] star2Require=new int[]{2300,2300,2200,2200,2250,2300,
 									2300,2300,2300,2200,2200,2250};
-	int[] star3Require=new int[]{2500,2490,2300,2300,2450,2500,
+	public static int[] star3Require=new int[]{2500,2490,2300,2300,2450,2500,
 									2350,2500,2490,2300,2300,2450};
 	
 	public GUIText[] scoreText;

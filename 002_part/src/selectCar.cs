@@ -32,6 +32,10 @@ public class selectCar : MonoBehaviour {
 	
 	public static bool judge=false;
 	
+	void Start(){
+		StartCoroutine("loop");
+	}
+	
 	public void Init(){
 		blocks=Controller.GetCollectedBlock();
 		if(blocks==null) return;
