@@ -1,3 +1,5 @@
+// Builds the level scene (Scene1..Scene12) in code: only the objects, names, tags, components and
+// inspector values the level scripts look up; blank placeholders for art, sounds with a length.
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +12,7 @@ public static class LevelScene
 
 	public static void Build()
 	{
+		// Created first: Awake runs in creation order, and Data's loads the progress the rest reads.
 		Data data = new GameObject("Data").AddComponent<Data>();
 		data.levelNum = 12;
 		data.carNum = 5;

@@ -170,11 +170,8 @@ public static class MenuScenes
 		cars.blockXDis = 1.2f;
 		cars.signDisX = 4;
 		cars.typefaceColor = new Material[] { Mat("held"), Mat("short") };
-		// The lock over a locked car; tapping it shows what the car costs.
+		// The lock over a locked car.
 		GameObject carLock = Piece("CarLock", null, 100, -2, -1);
-		UIButton lockButton = carLock.AddComponent<UIButton>();
-		lockButton.scriptWithMethodToInvoke = cars;
-		lockButton.methodToInvoke = "initColorBlockX";
 		cars.unlockPicture = carLock;
 		UIButton carLeft = Button("CarLeft", null, 93, 0, 0, bs, "clickLeftButtonInCar");
 		UIButton carRight = Button("CarRight", null, 107, 0, 0, bs, "clickRightButtonInCar");

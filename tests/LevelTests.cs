@@ -233,13 +233,16 @@ public class LevelTests
 		GameRun run = Driving();
 		// Stopped between the doors: they close on the car, halt there and hold it.
 		run.Run("hold UpArrow 2.5", "wait 2");
-		float z0 = Z(run), last = 0, x = 1;
+		float z0 = Z(run), last = 0;
 		Assert.InRange(z0, 57f, 62f);
-		for (int i = 0; i < 80 && (x != last || x < -13.9f || x > -11.1f); i++)
-		{
-			last = x;
+		System.Func<float> door = () => run.Find("DoorLeft").transform.position.x;
+		int n = 0;
+		while (n++ < 80 && door() > -13.9f)
 			run.Run("wait 0.1");
-			x = run.Find("DoorLeft").transform.position.x;
+		while (n++ < 160 && door() != last)
+		{
+			last = door();
+			run.Run("wait 0.1");
 		}
 		run.Run("hold UpArrow 0.3");
 		Assert.InRange(Z(run), z0, z0 + 0.3f);

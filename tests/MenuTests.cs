@@ -116,7 +116,7 @@ public class MenuTests
 		Assert.NotNull(game.Find("Car2"));
 		Assert.True(Shown(game, "CarLock"));
 
-		string costs = game.Run("click CarLock", "screen");
+		string costs = game.Run("screen");
 		Assert.Contains("Cost1:      15", costs);
 		Assert.Contains("Cost2:      15", costs);
 		Assert.DoesNotContain("Cost3", costs);
@@ -127,7 +127,7 @@ public class MenuTests
 		// Left from the first car wraps to the fifth.
 		game.Run("press LeftArrow", "wait 0.1", "press LeftArrow", "wait 0.1");
 		Assert.NotNull(game.Find("Car5"));
-		Assert.Contains("Cost6:    4", game.Run("click CarLock", "screen"));
+		Assert.Contains("Cost6:    4", game.Run("screen"));
 	}
 
 	[Fact]

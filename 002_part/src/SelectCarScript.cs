@@ -142,6 +142,8 @@ public class SelectCarScript : MonoBehaviour {
 				m.enabled=true;
 			}
 		}
+		// The block costs follow the shown car.
+		initColorBlockX();
 	}
 	
 	void Update () {
