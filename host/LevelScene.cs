@@ -76,8 +76,6 @@ public static class LevelScene
 		sound.underWater = Clip("Under", 2);
 		sound.skidSound = Clip("Skid", 1);
 		GameObject body = Box("Body", car.transform, Vector3.zero, new Vector3(2, 1, 4), false, true);
-		// Knocked objects check the tag of what hit them: the body.
-		body.tag = "Car";
 		body.AddComponent<CrashController>().sound = sound;
 		Engine.Prefab(car);
 		return car.transform;

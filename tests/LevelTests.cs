@@ -12,9 +12,9 @@ public class LevelTests
 	// Title, car select, level select (level 1), start.
 	static readonly string[] ToLevel1 = { "wait 3", "press Return", "wait 3", "press Return", "wait 2", "press Return", "wait 6" };
 
-	static GameRun Level1(string prefs = null)
+	static GameRun Level1()
 	{
-		GameRun run = new GameRun(prefs);
+		GameRun run = new GameRun();
 		run.Run(ToLevel1);
 		return run;
 	}
@@ -299,6 +299,19 @@ public class LevelTests
 		Assert.Equal("2", Label(run, "Countdown"));
 		run.Run("wait 2");
 		Assert.Equal("Go", Label(run, "Countdown"));
+	}
+
+	[Fact]
+	public void AFallAfterARetryFailsAgain()
+	{
+		// Off the right edge: airborne too long. The retry's countdown arms the check again.
+		GameRun run = Driving();
+		run.Run("hold UpArrow+RightArrow 1.5", "wait 2.5");
+		Assert.Equal(0f, Z(run));
+		Assert.Equal("2", Label(run, "Countdown"));
+		run.Run("wait 3.3", "hold UpArrow+RightArrow 1.5", "wait 2.5");
+		Assert.Equal(0f, Z(run));
+		Assert.Equal("2", Label(run, "Countdown"));
 	}
 
 	[Fact]

@@ -37,8 +37,9 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		// The body we hit when the collider has one, else the collider's own object.
+		public GameObject gameObject { get { return transform.gameObject; } }
+		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
