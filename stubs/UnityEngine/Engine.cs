@@ -27,7 +27,6 @@ namespace UnityEngine
 		internal static double time, realtime;
 		internal static float deltaTime = 1 / 60f;
 		internal static int frameCount;
-		static int depth;
 		static bool building;
 
 		internal static Dictionary<int, string> sceneNames = new Dictionary<int, string>();
@@ -35,8 +34,8 @@ namespace UnityEngine
 		static Dictionary<string, float> streamTimes = new Dictionary<string, float>();
 		internal static int loadedLevel = -1, pendingLevel = -1;
 
-		// Awake waits while a scene builder (or other host code) runs; inside a frame it runs at once.
-		static bool Deferring { get { return building || depth == 0; } }
+		// Awake waits while a scene builder runs; elsewhere it runs at once.
+		static bool Deferring { get { return building; } }
 
 		public static void RegisterScene(int index, string name, Action build)
 		{
@@ -75,40 +74,33 @@ namespace UnityEngine
 			building = true;
 			try { builders[index](); }
 			finally { building = false; }
-			depth++;
-			try { Flush(); }
-			finally { depth--; }
+			Flush();
 		}
 
 		/// <summary>Runs one frame of 1/60 s times Time.timeScale.</summary>
 		public static void Frame()
 		{
-			depth++;
-			try
+			Flush();
+			Input.NextFrame();
+			deltaTime = 1 / 60f * Time.timeScale;
+			time += deltaTime;
+			realtime += 1 / 60.0;
+			frameCount++;
+			RunStarts();
+			Physics.Step(deltaTime);
+			RunStarts();
+			Broadcast("Update");
+			StepCoroutines();
+			foreach (Component c in components.ToArray())
+				if (c is Animation) ((Animation)c).Tick();
+			Broadcast("LateUpdate");
+			RunDestroys();
+			if (pendingLevel >= 0)
 			{
-				Flush();
-				Input.NextFrame();
-				deltaTime = 1 / 60f * Time.timeScale;
-				time += deltaTime;
-				realtime += 1 / 60.0;
-				frameCount++;
-				RunStarts();
-				Physics.Step(deltaTime);
-				RunStarts();
-				Broadcast("Update");
-				StepCoroutines();
-				foreach (Component c in components.ToArray())
-					if (c is Animation) ((Animation)c).Tick();
-				Broadcast("LateUpdate");
-				RunDestroys();
-				if (pendingLevel >= 0)
-				{
-					int level = pendingLevel;
-					pendingLevel = -1;
-					LoadScene(level);
-				}
+				int level = pendingLevel;
+				pendingLevel = -1;
+				LoadScene(level);
 			}
-			finally { depth--; }
 		}
 
 		/// <summary>Marks root and its children as an asset: out of the scene, never woken; Instantiate copies it live.</summary>
