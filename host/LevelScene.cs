@@ -52,11 +52,11 @@ public static class LevelScene
 		lm.carsPrefab = cars;
 		lm.birthPoint = Rend(Go("BirthPoint", null, 0, 0.5f, 0)).transform;
 		lm.watchFireworkPosition = Rend(Go("FireworkView", null, 0, 6, 150)).transform;
-		lm.bgSounds = new AudioClip[] { Clip("Wind", 20), Clip("Birds", 12) };
+		lm.bgSounds = new AudioClip[] { MenuScenes.Clip("Wind", 20), MenuScenes.Clip("Birds", 12) };
 		lm.bgSoundVolume = new float[] { 0.6f, 0.4f };
-		lm.countdownSound = Clip("Beep", 0.3f);
-		lm.goSound = Clip("Go", 0.5f);
-		lm.winSound = Clip("Win", 3);
+		lm.countdownSound = MenuScenes.Clip("Beep", 0.3f);
+		lm.goSound = MenuScenes.Clip("Go", 0.5f);
+		lm.winSound = MenuScenes.Clip("Win", 3);
 		lm.fpsEvent = lmGo.AddComponent<FPSEvent>();
 	}
 
@@ -70,11 +70,11 @@ public static class LevelScene
 		car.AddComponent<Car>().topSpeed = TopSpeed;
 		car.AddComponent<Accelerator>();
 		SoundController sound = car.AddComponent<SoundController>();
-		sound.drive = Clip("Drive", 2);
-		sound.crash = Clip("Crash", 1);
-		sound.throughWater = Clip("Water", 2);
-		sound.underWater = Clip("Under", 2);
-		sound.skidSound = Clip("Skid", 1);
+		sound.drive = MenuScenes.Clip("Drive", 2);
+		sound.crash = MenuScenes.Clip("Crash", 1);
+		sound.throughWater = MenuScenes.Clip("Water", 2);
+		sound.underWater = MenuScenes.Clip("Under", 2);
+		sound.skidSound = MenuScenes.Clip("Skid", 1);
 		GameObject body = Box("Body", car.transform, Vector3.zero, new Vector3(2, 1, 4), false, true);
 		body.AddComponent<CrashController>().sound = sound;
 		Engine.Prefab(car);
@@ -187,7 +187,7 @@ public static class LevelScene
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject coin = Box("Coin" + (i + 1), null, new Vector3(0, 0.8f, 6 + 3 * i), Vector3.one, true, true);
-			coin.AddComponent<AudioSource>().clip = Clip("Coin", 0.4f);
+			coin.AddComponent<AudioSource>().clip = MenuScenes.Clip("Coin", 0.4f);
 			coin.AddComponent<Gold>();
 		}
 		// The colour block: a crate the car breaks, giving the block that flies to the bar.
@@ -205,7 +205,7 @@ public static class LevelScene
 		check.unCheck.name = "FlagDown";
 		check.check = new Texture2D(4, 4);
 		check.check.name = "FlagUp";
-		cp.AddComponent<AudioSource>().clip = Clip("Check", 0.5f);
+		cp.AddComponent<AudioSource>().clip = MenuScenes.Clip("Check", 0.5f);
 
 		Box("Destination", null, new Vector3(0, 1, 165), new Vector3(12, 4, 2), true, true).AddComponent<Destination>();
 		GameObject firework = Rend(new GameObject("Firework")).gameObject;
@@ -249,13 +249,13 @@ public static class LevelScene
 		conv.visualSpeedScalar = 0.5f;
 
 		TimeStop ts = Box("TimeStop", null, new Vector3(0, 1, 115), new Vector3(12, 4, 1), true, false).AddComponent<TimeStop>();
-		ts.camera = Clip("Shutter", 0.2f);
+		ts.camera = MenuScenes.Clip("Shutter", 0.2f);
 		Box("TimeStopNight", null, new Vector3(0, 1, 125), new Vector3(12, 4, 1), true, false).AddComponent<TimeStopNight>();
 
 		// Crashable obstacle: breaks into debris that falls and clears away.
 		GameObject debris = Box("Debris", null, Vector3.zero, new Vector3(1, 0.5f, 1), false, true);
 		debris.AddComponent<Rigidbody>();
-		debris.AddComponent<blockController>().blockClip = Clip("Smash", 0.5f);
+		debris.AddComponent<blockController>().blockClip = MenuScenes.Clip("Smash", 0.5f);
 		Engine.Prefab(debris);
 		GameObject obstacle = Box("Obstacle", null, new Vector3(0, 3, 135), new Vector3(3, 2, 1), true, true);
 		obstacle.GetComponent<BoxCollider>().center = new Vector3(0, -1, 0);
@@ -266,7 +266,7 @@ public static class LevelScene
 		GameObject sheep = Box("Sheep", null, new Vector3(0, 0.5f, 142), Vector3.one, false, true);
 		sheep.AddComponent<Rigidbody>();
 		sheep.AddComponent<Animation>();
-		sheep.AddComponent<AudioSource>().clip = Clip("Baa", 0.6f);
+		sheep.AddComponent<AudioSource>().clip = MenuScenes.Clip("Baa", 0.6f);
 		sheep.AddComponent<RigidbodyWithAnim>();
 		GameObject balloon = Box("Balloon", null, new Vector3(0, 1.5f, 148), Vector3.one, false, true);
 		Rigidbody rb = balloon.AddComponent<Rigidbody>();
@@ -276,7 +276,7 @@ public static class LevelScene
 
 		GameObject thunder = Go("Thunder", null, 0, 30, 100);
 		thunder.AddComponent<Light>();
-		thunder.AddComponent<AnimateLightScript>().thunderSound = Clip("Thunder", 4);
+		thunder.AddComponent<AnimateLightScript>().thunderSound = MenuScenes.Clip("Thunder", 4);
 
 		// Clouds drift across the background camera.
 		GameObject sky = Go("SkyCamera", null, 0, 0, 0);
@@ -365,13 +365,5 @@ public static class LevelScene
 	static Material Mat()
 	{
 		return new Material();
-	}
-
-	static AudioClip Clip(string name, float seconds)
-	{
-		AudioClip clip = new AudioClip();
-		clip.name = name;
-		clip.length = seconds;
-		return clip;
 	}
 }

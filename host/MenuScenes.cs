@@ -306,7 +306,7 @@ public static class MenuScenes
 		return m;
 	}
 
-	static AudioClip Clip(string name, float seconds)
+	internal static AudioClip Clip(string name, float seconds)
 	{
 		AudioClip clip = new AudioClip();
 		clip.name = name;

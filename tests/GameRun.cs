@@ -71,10 +71,16 @@ public class GameRun
 		return stubs.GetType("UnityEngine.GameObject").GetMethod("Find").Invoke(null, new object[] { name });
 	}
 
+	/// <summary>A type of the stand-ins or the game, by name.</summary>
+	public Type Type(string name)
+	{
+		return stubs.GetType(name) ?? stubs.GetType("UnityEngine." + name) ?? game.GetType(name);
+	}
+
 	/// <summary>A static field or property of a type in the game or the stand-ins.</summary>
 	public object Static(string type, string member)
 	{
-		Type t = stubs.GetType(type) ?? stubs.GetType("UnityEngine." + type) ?? game.GetType(type);
+		Type t = Type(type);
 		FieldInfo f = t.GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
 		return f != null ? f.GetValue(null) : t.GetProperty(member).GetValue(null);
 	}

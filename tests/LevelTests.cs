@@ -3,8 +3,6 @@
 // at 15, the gap left of the road at z 20-35, the checkpoint at 45, the doors at 60, the finish
 // at 165; the car tops out at 20 m/s (71 km/h).
 using System.IO;
-using System.Reflection;
-using System.Runtime.Loader;
 using Xunit;
 
 public class LevelTests
@@ -47,12 +45,18 @@ public class LevelTests
 	}
 
 	// The object's component of the named type (game or stand-in).
-	static dynamic Get(dynamic go, string type)
+	static dynamic Get(GameRun run, dynamic go, string type)
 	{
-		foreach (Assembly a in AssemblyLoadContext.GetLoadContext(((object)go).GetType().Assembly).Assemblies)
-			if (a.GetType(type) != null)
-				return go.GetComponent(a.GetType(type));
-		return null;
+		return go.GetComponent(run.Type(type));
+	}
+
+	// A full retry: the countdown again, with the car, coins and timer back at the start.
+	static void AssertCountingDownAtTheStart(GameRun run)
+	{
+		Assert.Equal("3", Label(run, "Countdown"));
+		Assert.Equal("0", Label(run, "Coins"));
+		Assert.Equal("0:00.0", Label(run, "Timer"));
+		Assert.Equal(0f, Z(run));
 	}
 
 	static string Prefs(GameRun run)
@@ -89,7 +93,7 @@ public class LevelTests
 		dynamic car = Car(run), cam = run.Find("Main Camera");
 		Assert.True(car.audio.volume > 0.9f);
 		Assert.True(cam.transform.position.z < car.transform.position.z - 5);
-		Assert.True(Get(cam, "MotionBlur").blurAmount > 0.6f);
+		Assert.True(Get(run, cam, "MotionBlur").blurAmount > 0.6f);
 		run.Run("hold LeftArrow 0.5");
 		Assert.InRange((float)Car(run).transform.eulerAngles.y, 310f, 320f);
 	}
@@ -137,10 +141,7 @@ public class LevelTests
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1.2", "wait 1.2", "hold LeftArrow 1", "hold UpArrow 0.6", "wait 1.2");
-		Assert.Equal("3", Label(run, "Countdown"));
-		Assert.Equal("0", Label(run, "Coins"));
-		Assert.Equal("0:00.0", Label(run, "Timer"));
-		Assert.Equal(0f, Z(run));
+		AssertCountingDownAtTheStart(run);
 	}
 
 	[Fact]
@@ -164,7 +165,7 @@ public class LevelTests
 		string time = Label(run, "PauseTime");
 		float z = Z(run);
 		Assert.Null(Label(run, "Timer"));
-		Assert.True(Get(run.Find("Main Camera"), "BlurEffect").enabled);
+		Assert.True(Get(run, run.Find("Main Camera"), "BlurEffect").enabled);
 		run.Run("wait 1", "click AudioToggle");
 		Assert.Equal(time, Label(run, "PauseTime"));
 		Assert.Equal(z, Z(run));
@@ -180,10 +181,7 @@ public class LevelTests
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 2.6", "press R", "wait 0.2");
-		Assert.Equal("3", Label(run, "Countdown"));
-		Assert.Equal("0", Label(run, "Coins"));
-		Assert.Equal("0:00.0", Label(run, "Timer"));
-		Assert.Equal(0f, Z(run));
+		AssertCountingDownAtTheStart(run);
 		Assert.Equal("FlagDown", run.Find("Flag").renderer.materials[1].mainTexture.name);
 	}
 
@@ -247,7 +245,7 @@ public class LevelTests
 		run.Run("hold UpArrow 0.3");
 		Assert.InRange(Z(run), z0, z0 + 0.3f);
 		bool moved = false, hidden = false, slow = false, pushed = false, lapped = false;
-		int waypoint = Get(run.Find("AICar"), "AIDriverController").currentWaypoint;
+		int waypoint = Get(run, run.Find("AICar"), "AIDriverController").currentWaypoint;
 		for (int i = 0; i < 40 && run.Find("PassMenu") == null; i++)
 		{
 			float z = Z(run);
@@ -257,7 +255,7 @@ public class LevelTests
 			hidden |= !run.Find("DisappearPlatform").collider.enabled;
 			slow |= (float)run.Static("Time", "timeScale") == 0.1f;
 			pushed |= Car(run).rigidbody.velocity.z > 21;
-			lapped |= Get(run.Find("AICar"), "AIDriverController").currentWaypoint != waypoint;
+			lapped |= Get(run, run.Find("AICar"), "AIDriverController").currentWaypoint != waypoint;
 		}
 		Assert.Equal("True True True True True", moved + " " + hidden + " " + slow + " " + pushed + " " + lapped);
 		Assert.False(run.Find("Obstacle").renderer.enabled);

@@ -173,7 +173,6 @@ public class ButtonScript : MonoBehaviour {
 		buttonShakeScript.moveJudge=false;
 
 		MainMenuFadeScript.FadeInAlpha=true;
-		MainMenuFadeScript.FadeInAlpha=true;
 		TitleMoveScript.Injudge=true;
 
 		cameraPathScript.judge=true;

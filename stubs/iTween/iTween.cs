@@ -56,13 +56,9 @@ public class iTween : MonoBehaviour
 	}
 
 	// The tweens on the object itself.
-	static List<iTween> Tweens(GameObject target)
+	static iTween[] Tweens(GameObject target)
 	{
-		List<iTween> own = new List<iTween>();
-		foreach (iTween tween in target.GetComponentsInChildren<iTween>(true))
-			if (tween.gameObject == target)
-				own.Add(tween);
-		return own;
+		return target.GetComponents<iTween>();
 	}
 
 	// A new tween replaces the running one of its kind.
