@@ -117,7 +117,10 @@ public class LevelTests
 		run.Run("hold UpArrow 1.5", "wait 0.5");
 		Assert.Equal("1", Label(run, "BlockNum3"));
 		Assert.Contains("int blockCollected3=0", Prefs(run));
-		run.Run("hold UpArrow 12");
+		// A full restart sets the bar back to the saved count: the crate gives its block once.
+		run.Run("press R");
+		Assert.Equal("0", Label(run, "BlockNum3"));
+		run.Run("wait 3.5", "hold UpArrow 14");
 		Assert.Contains("int blockCollected3=1", Prefs(run));
 	}
 

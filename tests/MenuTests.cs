@@ -167,6 +167,10 @@ public class MenuTests
 
 		game.Run("click Car3Block2");
 		Assert.Contains("int car3=1", game.Run("prefs"));
+		// Shown again, the car is open: no lock and no costs.
+		string shown = game.Run("press RightArrow", "wait 0.1", "press LeftArrow", "wait 0.1", "screen");
+		Assert.False(Shown(game, "CarLock"));
+		Assert.DoesNotContain("Cost", shown);
 	}
 
 	[Fact]

@@ -155,6 +155,9 @@ public class LevelManager : MonoBehaviour
 			}
 			glodCollectNum = 0;
 			ptrGameUIManager.SetGoldNum("" + glodCollectNum);
+			// The block bar goes back to the saved counts, as the coins go back to 0.
+			foreach(BlockManager blockManager in FindObjectsOfType(typeof(BlockManager)))
+				blockManager.Init();
 			// Position is reset before the coins are reset, so the car is already away from any
 			// coin it stood on.
 			car.position = birthPoint.position;

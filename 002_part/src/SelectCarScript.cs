@@ -57,8 +57,9 @@ public class SelectCarScript : MonoBehaviour {
 	void initColorBlockX(){
 		int lastBlock=0;
 		int thisBlock=0;
+		bool open=carUnlockState[carNumber]||Controller.GetCarLockState(carNumber)==1;
 		for(int i=0;i!=colorBlockX.Length;i++){
-			if(selectCar.blockNum[carNumber,i]==0||carUnlockState[carNumber]){
+			if(selectCar.blockNum[carNumber,i]==0||open){
 				colorBlockX[i].gameObject.active=false;
 			}else{
 				colorBlockX[i].gameObject.active=true;
@@ -73,7 +74,7 @@ public class SelectCarScript : MonoBehaviour {
 			}
 		}
 		for(int i=0;i!=blockNumXSign.Length&&colorBlockX.Length!=0;i++){
-			if(selectCar.blockNum[carNumber,i]==0||carUnlockState[carNumber]){
+			if(selectCar.blockNum[carNumber,i]==0||open){
 				blockNumXSign[i].gameObject.active=false;
 				multiplicationSign[i].gameObject.active=false;
 			}else{
