@@ -51,7 +51,7 @@ public static class LevelScene
 		LevelManager lm = lmGo.AddComponent<LevelManager>();
 		lm.carsPrefab = cars;
 		lm.birthPoint = Rend(Go("BirthPoint", null, 0, 0.5f, 0)).transform;
-		lm.watchFireworkPosition = Rend(Go("FireworkView", null, 0, 6, 150)).transform;
+		lm.watchFireworkPosition = Rend(Go("FireworkView", null, 0, 11, 175)).transform;
 		lm.bgSounds = new AudioClip[] { MenuScenes.Clip("Wind", 20), MenuScenes.Clip("Birds", 12) };
 		lm.bgSoundVolume = new float[] { 0.6f, 0.4f };
 		lm.countdownSound = MenuScenes.Clip("Beep", 0.3f);
@@ -200,11 +200,14 @@ public static class LevelScene
 		GameObject cp = Box("CheckPoint", null, new Vector3(0, 1, 45), new Vector3(12, 4, 1), true, true);
 		CheckPoint check = cp.AddComponent<CheckPoint>();
 		check.flag = Go("Flag", null, -6.5f, 1, 45);
-		check.flag.AddComponent<MeshRenderer>().materials = new Material[] { Mat(), Mat() };
 		check.unCheck = new Texture2D(4, 4);
 		check.unCheck.name = "FlagDown";
 		check.check = new Texture2D(4, 4);
 		check.check.name = "FlagUp";
+		// The second material is the flag's cloth, down at the start.
+		Material cloth = Mat();
+		cloth.mainTexture = check.unCheck;
+		check.flag.AddComponent<MeshRenderer>().materials = new Material[] { Mat(), cloth };
 		cp.AddComponent<AudioSource>().clip = MenuScenes.Clip("Check", 0.5f);
 
 		Box("Destination", null, new Vector3(0, 1, 165), new Vector3(12, 4, 2), true, true).AddComponent<Destination>();

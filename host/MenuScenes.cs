@@ -74,7 +74,6 @@ public static class MenuScenes
 		move.game = title;
 		move.endGame = Go("TitleEnd", null, 0, 3, 0).transform;
 		UIButton play = Button("Play", null, 0, -3, 0, bs, "clickStartButton");
-		play.gameObject.AddComponent<buttonShakeScript>().distance = 0.3f;
 		bs.startButton = play.gameObject;
 		Localized("PlayText", play.transform, "Play", "Play", "Spielen", "Jouer", "Asobu");
 		UIButton audio = Button("AudioButton", null, 8, -5, 0, bs, "clickAudioStopButton");
@@ -159,25 +158,26 @@ public static class MenuScenes
 		cars.blockNumXSign = new Transform[6];
 		cars.colorNumX = new SpriteText[6];
 		cars.multiplicationSign = new Transform[6];
+		// The lock over a locked car, with its Buy button and the cost pieces: hidden with it, and
+		// with the car select screen (UIPlus).
+		GameObject carLock = Piece("CarLock", null, 100, -2, -1);
+		cars.unlockPicture = carLock;
+		UIButton buy = Button("Buy", carLock.transform, 100, -4, 0, bs, "UnlockCarButton");
 		for (int i = 0; i < 6; i++) {
-			cars.colorBlockX[i] = Hidden(Piece("CostBlock" + (i + 1), null, 0, 0, 0)).transform;
-			cars.colorNumX[i] = Label("Cost" + (i + 1), null, 0, 0, 0);
+			cars.colorBlockX[i] = Hidden(Piece("CostBlock" + (i + 1), carLock.transform, 0, 0, 0)).transform;
+			cars.colorNumX[i] = Label("Cost" + (i + 1), carLock.transform, 0, 0, 0);
 			cars.colorNumX[i].gameObject.AddComponent<MeshRenderer>();
 			cars.blockNumXSign[i] = Hidden(cars.colorNumX[i].gameObject).transform;
-			cars.multiplicationSign[i] = Hidden(Piece("Times" + (i + 1), null, 0, 0, 0)).transform;
+			cars.multiplicationSign[i] = Hidden(Piece("Times" + (i + 1), carLock.transform, 0, 0, 0)).transform;
 		}
-		cars.colorBlockXStart = Go("CostStart", null, 94, -2, 0).transform;
+		cars.colorBlockXStart = Go("CostStart", null, 104, -2, 0).transform;
 		cars.blockXDis = 1.2f;
 		cars.signDisX = 4;
 		cars.typefaceColor = new Material[] { Mat("held"), Mat("short") };
-		// The lock over a locked car.
-		GameObject carLock = Piece("CarLock", null, 100, -2, -1);
-		cars.unlockPicture = carLock;
 		UIButton carLeft = Button("CarLeft", null, 93, 0, 0, bs, "clickLeftButtonInCar");
 		UIButton carRight = Button("CarRight", null, 107, 0, 0, bs, "clickRightButtonInCar");
 		UIButton carOK = Button("CarOK", null, 104, -4, 0, bs, "clickOkButtonInCar");
 		UIButton carBack = Button("CarBack", null, 96, -4, 0, bs, "clickBackButtonInCar");
-		UIButton buy = Button("Buy", null, 100, -4, 0, bs, "UnlockCarButton");
 		cars.buttonState = carOK.gameObject.AddComponent<buttonStateScript>();
 		buy.gameObject.AddComponent<buyButtonShakeScript>().distance = 0.3f;
 		buy.gameObject.AddComponent<buyButtonscaleScript>();
@@ -229,7 +229,7 @@ public static class MenuScenes
 		// Last: its Awake shows the first car and hides the car and level screens.
 		UIPlusScript plus = Go("UIPlus", null, 0, 0, 0).AddComponent<UIPlusScript>();
 		more.scriptWithMethodToInvoke = plus;
-		plus.selectCar = new GameObject[] { carLeft.gameObject, carRight.gameObject, carOK.gameObject, carBack.gameObject, buy.gameObject,
+		plus.selectCar = new GameObject[] { carLeft.gameObject, carRight.gameObject, carOK.gameObject, carBack.gameObject, carLock,
 			counts[0].gameObject, counts[1].gameObject, counts[2].gameObject, counts[3].gameObject, counts[4].gameObject, counts[5].gameObject };
 		plus.selectLevel = levelParts.ToArray();
 		plus.play = play.gameObject;
@@ -247,6 +247,8 @@ public static class MenuScenes
 			b.gameObject.AddComponent<ButtonscaleScript>();
 		foreach (Transform b in plus.leftAndRight)
 			b.gameObject.AddComponent<leftAndRightscaleScript>();
+		// After UIPlus, which hides Play on the first frame: the shake starts once Play shows.
+		play.gameObject.AddComponent<buttonShakeScript>().distance = 0.3f;
 	}
 
 	static GameObject Go(string name, Transform parent, float x, float y, float z)

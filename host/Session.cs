@@ -144,7 +144,7 @@ public class Session
 		return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
 	}
 
-	// The scene's name, then each active label as NAME: text.
+	// The scene's name, each active label as NAME: text, what a camera shows, and what plays.
 	void Screen()
 	{
 		output.WriteLine("scene: " + Application.loadedLevelName);
@@ -154,5 +154,32 @@ public class Session
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
 			if (t.enabled)
 				output.WriteLine(t.name + ": " + t.text);
+		string shown = "shown:", playing = "playing:";
+		foreach (Renderer r in UnityEngine.Object.FindObjectsOfType(typeof(Renderer)))
+			if (r.enabled && Seen(r.transform.position))
+				shown += " " + r.name + (Look(r) == "" ? "" : " (" + Look(r) + ")");
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+			if (a.isPlaying && a.clip != null)
+				playing += " " + a.clip.name;
+		output.WriteLine(shown);
+		output.WriteLine(playing + " (volume " + AudioListener.volume.ToString(CultureInfo.InvariantCulture) + ")");
+	}
+
+	// In view of an enabled camera.
+	static bool Seen(Vector3 position)
+	{
+		foreach (Camera c in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+			if (c.enabled && InView(c.WorldToScreenPoint(position)))
+				return true;
+		return false;
+	}
+
+	// The first main texture among the renderer's materials, else its material's name.
+	static string Look(Renderer r)
+	{
+		foreach (Material m in r.materials)
+			if (m != null && m.mainTexture != null)
+				return m.mainTexture.name;
+		return r.material == null ? "" : r.material.name;
 	}
 }

@@ -3,6 +3,7 @@
 // at 15, the gap left of the road at z 20-35, the checkpoint at 45, the doors at 60, the finish
 // at 165; the car tops out at 20 m/s (71 km/h).
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class LevelTests
@@ -57,6 +58,15 @@ public class LevelTests
 		Assert.Equal("0", Label(run, "Coins"));
 		Assert.Equal("0:00.0", Label(run, "Timer"));
 		Assert.Equal(0f, Z(run));
+	}
+
+	// The screen's line of what a camera shows.
+	static string Shown(GameRun run)
+	{
+		foreach (string line in run.Run("screen").Split('\n'))
+			if (line.StartsWith("shown:"))
+				return line;
+		return null;
 	}
 
 	static string Prefs(GameRun run)
@@ -128,8 +138,9 @@ public class LevelTests
 	public void Job17_CheckpointFlipsItsFlagAndRetryKeepsTimerAndCoins()
 	{
 		GameRun run = Driving();
+		Assert.Contains(" Flag (FlagDown) ", Shown(run));
 		run.Run("hold UpArrow 2.8");
-		Assert.Equal("FlagUp", run.Find("Flag").renderer.materials[1].mainTexture.name);
+		Assert.Contains(" Flag (FlagUp) ", Shown(run));
 		// Off the right edge: airborne too long, back at the checkpoint.
 		run.Run("hold UpArrow+RightArrow 1", "wait 2");
 		Assert.Equal(45f, Z(run));
@@ -202,7 +213,13 @@ public class LevelTests
 		Assert.Equal("" + (score - 15), Label(run, "TimeScore"));
 		Assert.Equal("" + score, Label(run, "TotalScore"));
 		Assert.Equal("*", Label(run, "Star3"));
-		Assert.NotNull(run.Find("Firework(Clone)"));
+		// The camera turned to the fireworks: each one in the air is in view.
+		int fireworks = 0;
+		foreach (dynamic body in (System.Array)run.Type("Object").GetMethod("FindObjectsOfType").Invoke(null, new object[] { run.Type("Rigidbody") }))
+			if (body.name == "Firework(Clone)")
+				fireworks++;
+		Assert.True(fireworks > 0);
+		Assert.Equal(fireworks, Regex.Matches(Shown(run), "Firework").Count);
 		string prefs = Prefs(run);
 		Assert.Contains("int levelScore1=" + score, prefs);
 		Assert.Contains("int level2=1", prefs);
@@ -275,6 +292,10 @@ public class LevelTests
 		Assert.True(run.Find("Obstacle").renderer.enabled);
 		Assert.True(run.Find("Sheep").animation.enabled);
 		Assert.Equal(1.5f, run.Find("Balloon").transform.position.y);
+		// Steered over the disappearing platform into the barrier: the wall holds the car.
+		run.Run("wait 3.2", "hold UpArrow 2.2", "hold UpArrow+LeftArrow 1");
+		Assert.InRange((float)Car(run).transform.position.x, -9f, -6f);
+		Assert.Equal(0.5f, (float)Car(run).transform.position.y, 2);
 	}
 
 	// The rules the level rests on.

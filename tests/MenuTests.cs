@@ -97,6 +97,13 @@ public class MenuTests
 	{
 		GameRun game = Title();
 		Assert.Contains("PlayText: Play", game.Run("screen"));
+		// The Play button shakes on the first title.
+		float top = -3;
+		for (int i = 0; i < 30; i++) {
+			game.Run("wait 0.05");
+			top = System.Math.Max(top, (float)game.Find("Play").transform.position.y);
+		}
+		Assert.True(top > -2.9f, "" + top);
 		Assert.Contains("Analytics: play", game.Run("press Return"));
 		string screen = game.Run("wait 2.5", "screen");
 		Assert.Contains("Blocks1: 0", screen);
@@ -120,9 +127,9 @@ public class MenuTests
 		Assert.Contains("Cost1:      15", costs);
 		Assert.Contains("Cost2:      15", costs);
 		Assert.DoesNotContain("Cost3", costs);
-		// 20 of colour 1 covers its cost, none of colour 2 does not.
-		Assert.Equal("held", (string)game.Find("Cost1").renderer.material.name);
-		Assert.Equal("short", (string)game.Find("Cost2").renderer.material.name);
+		// In view: 20 of colour 1 covers its cost, none of colour 2 does not.
+		Assert.Contains(" Cost1 (held) ", costs);
+		Assert.Contains(" Cost2 (short) ", costs);
 
 		// Left from the first car wraps to the fifth.
 		game.Run("press LeftArrow", "wait 0.1", "press LeftArrow", "wait 0.1");
@@ -135,8 +142,9 @@ public class MenuTests
 	{
 		string prefs = Saved("blockCollected1=20", "blockCollected2=14", "blockCollected3=6", "blockCollected4=7", "blockCollected5=5", "blockCollected6=4");
 		GameRun game = CarSelect(prefs);
-		// Car 2 needs 15 of colour 2: the Buy button does nothing.
-		game.Run("press RightArrow", "wait 0.1", "click Buy", "wait 0.1");
+		// Car 1 is open: its Buy is hidden and takes no tap. Car 2 needs 15 of colour 2: Buy does nothing.
+		game.Run("click Buy", "wait 0.1", "press RightArrow", "wait 0.1", "click Buy", "wait 0.1");
+		Assert.DoesNotContain("c0=", game.Run("prefs"));
 		Assert.DoesNotContain("c1=", game.Run("prefs"));
 		Assert.Contains("Blocks2: 14", game.Run("screen"));
 
@@ -177,9 +185,12 @@ public class MenuTests
 	public void EscapeFromCarSelectRidesBackToTheTitle()
 	{
 		GameRun game = CarSelect();
-		game.Run("press Escape", "wait 3");
+		// From a locked car: its costs leave with car select.
+		game.Run("press RightArrow", "wait 0.1", "press Escape", "wait 3");
 		Assert.Equal(0, (float)game.Find("Main Camera").transform.position.x, 3);
-		Assert.Contains("PlayText: Play", game.Run("screen"));
+		string title = game.Run("screen");
+		Assert.Contains("PlayText: Play", title);
+		Assert.DoesNotContain("Cost", title);
 		Assert.Contains("Blocks1: 0", game.Run("press Return", "wait 2.5", "screen"));
 	}
 
@@ -248,9 +259,10 @@ public class MenuTests
 		game.Run("point 480 590");
 		Assert.Equal(size, Scale(game, "Play"), 3);
 
-		game.Run("click AudioButton");
-		Assert.Equal(0, (float)game.Static("AudioListener", "volume"));
-		Assert.Equal("audioOff", (string)game.Find("AudioButton").renderer.material.name);
+		Assert.Contains("playing: menuLoop (volume 1)", game.Run("screen"));
+		string muted = game.Run("click AudioButton", "screen");
+		Assert.Contains("playing: (volume 0)", muted);
+		Assert.Contains(" AudioButton (audioOff) ", muted);
 
 		// OK is disabled on a locked car, so it keeps its size.
 		game.Run("press Return", "wait 2.5", "press RightArrow", "wait 0.1", "point CarOK");

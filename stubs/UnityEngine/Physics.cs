@@ -171,6 +171,8 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~(1 << IgnoreRaycastLayer);
 		internal const float G = -9.81f;
 		const float ContactTol = 0.01f;
+		// The highest top a body climbs over rather than meets as a wall.
+		const float StepHeight = 0.3f;
 
 		struct Pair
 		{
@@ -213,7 +215,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// <summary>One physics frame: motion, resting, trigger/collision messages, mouse-over.</summary>
+		/// <summary>One physics frame: motion, resting, walls, trigger/collision messages, mouse-over.</summary>
 		public static void Step(float dt)
 		{
 			// A paused game (no time passing) has no physics, but the mouse still moves.
@@ -248,9 +250,39 @@ namespace UnityEngine
 						lift = Mathf.Max(lift, top - b.min.y);
 				}
 			}
-			if (lift <= 0) return;
-			rb.transform.position += new Vector3(0, lift, 0);
-			if (rb.velocity.y < 0) rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+			if (lift > 0)
+			{
+				rb.transform.position += new Vector3(0, lift, 0);
+				if (rb.velocity.y < 0) rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+			}
+			foreach (Collider m in mine) Wall(rb, m, cols, owner);
+		}
+
+		/// <summary>
+		/// Pushes the body out of a static solid standing above a step, along x or z, whichever way
+		/// out is shorter, and stops its motion into it.
+		/// </summary>
+		static void Wall(Rigidbody rb, Collider mine, List<Collider> cols, Dictionary<Collider, Rigidbody> owner)
+		{
+			foreach (Collider o in cols)
+			{
+				if (o.isTrigger || owner[o] != null || !mine.WorldBox().Overlaps(o.WorldBox(), 0)) continue;
+				Bounds b = mine.bounds, w = o.bounds;
+				if (w.max.y <= b.min.y + StepHeight) continue;
+				float dx = b.center.x < w.center.x ? w.min.x - b.max.x : w.max.x - b.min.x;
+				float dz = b.center.z < w.center.z ? w.min.z - b.max.z : w.max.z - b.min.z;
+				Vector3 v = rb.velocity;
+				if (Mathf.Abs(dx) < Mathf.Abs(dz))
+				{
+					rb.transform.position += new Vector3(dx, 0, 0);
+					if (v.x * dx < 0) rb.velocity = new Vector3(0, v.y, v.z);
+				}
+				else
+				{
+					rb.transform.position += new Vector3(0, 0, dz);
+					if (v.z * dz < 0) rb.velocity = new Vector3(v.x, v.y, 0);
+				}
+			}
 		}
 
 		/// <summary>Finds overlapping pairs and sends Enter/Stay/Exit to both sides.</summary>
