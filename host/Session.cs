@@ -156,8 +156,10 @@ public class Session
 				output.WriteLine(t.name + ": " + t.text);
 		string shown = "shown:", playing = "playing:";
 		foreach (Renderer r in UnityEngine.Object.FindObjectsOfType(typeof(Renderer)))
-			if (r.enabled && Seen(r.transform.position))
-				shown += " " + r.name + (Look(r) == "" ? "" : " (" + Look(r) + ")");
+			if (r.enabled && Seen(r.transform.position)) {
+				string look = Look(r);
+				shown += " " + r.name + (look == "" ? "" : " (" + look + ")");
+			}
 		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
 			if (a.isPlaying && a.clip != null)
 				playing += " " + a.clip.name;

@@ -26,7 +26,8 @@ public class LevelTests
 		return run;
 	}
 
-	// The label's text as the screen shows it, or null when it is not shown.
+	// The label's text as the screen shows it, or null when it is not shown; "shown" gives what a
+	// camera shows.
 	static string Label(GameRun run, string name)
 	{
 		foreach (string line in run.Run("screen").Split('\n'))
@@ -58,15 +59,6 @@ public class LevelTests
 		Assert.Equal("0", Label(run, "Coins"));
 		Assert.Equal("0:00.0", Label(run, "Timer"));
 		Assert.Equal(0f, Z(run));
-	}
-
-	// The screen's line of what a camera shows.
-	static string Shown(GameRun run)
-	{
-		foreach (string line in run.Run("screen").Split('\n'))
-			if (line.StartsWith("shown:"))
-				return line;
-		return null;
 	}
 
 	static string Prefs(GameRun run)
@@ -138,9 +130,9 @@ public class LevelTests
 	public void Job17_CheckpointFlipsItsFlagAndRetryKeepsTimerAndCoins()
 	{
 		GameRun run = Driving();
-		Assert.Contains(" Flag (FlagDown) ", Shown(run));
+		Assert.Contains(" Flag (FlagDown) ", Label(run, "shown"));
 		run.Run("hold UpArrow 2.8");
-		Assert.Contains(" Flag (FlagUp) ", Shown(run));
+		Assert.Contains(" Flag (FlagUp) ", Label(run, "shown"));
 		// Off the right edge: airborne too long, back at the checkpoint.
 		run.Run("hold UpArrow+RightArrow 1", "wait 2");
 		Assert.Equal(45f, Z(run));
@@ -219,7 +211,7 @@ public class LevelTests
 			if (body.name == "Firework(Clone)")
 				fireworks++;
 		Assert.True(fireworks > 0);
-		Assert.Equal(fireworks, Regex.Matches(Shown(run), "Firework").Count);
+		Assert.Equal(fireworks, Regex.Matches(Label(run, "shown"), "Firework").Count);
 		string prefs = Prefs(run);
 		Assert.Contains("int levelScore1=" + score, prefs);
 		Assert.Contains("int level2=1", prefs);
