@@ -219,8 +219,11 @@ public class MenuTests
 	{
 		// Transition streams until 7 s, so the menu's bar shows first.
 		GameRun game = LevelSelect();
+		// OK stops the menu music; the title's loop plays on until the scene changes.
+		Assert.Contains("playing: menuLoop menu", game.Run("screen"));
 		game.Run("press Return", "wait 0.1");
 		Assert.NotNull(game.Find("ProgressBar"));
+		Assert.Contains(" menuLoop (volume 1)", game.Run("screen"));
 		Assert.DoesNotContain("LevelNumber", game.Run("screen"));
 
 		Assert.Contains("Loaded scene: Transition", game.Run("wait 1"));
@@ -247,6 +250,7 @@ public class MenuTests
 		string back = game.Run("screen");
 		Assert.Contains("CountryName: de", back);
 		Assert.Contains("MoreGamesText: Mehr Spiele", back);
+		Assert.Equal("de", (string)game.Static("LogoScript", "countryName"));
 	}
 
 	[Fact]
@@ -259,9 +263,9 @@ public class MenuTests
 		game.Run("point 480 590");
 		Assert.Equal(size, Scale(game, "Play"), 3);
 
-		Assert.Contains("playing: menuLoop (volume 1)", game.Run("screen"));
+		Assert.Contains("playing: menuLoop menu (volume 1)", game.Run("screen"));
 		string muted = game.Run("click AudioButton", "screen");
-		Assert.Contains("playing: (volume 0)", muted);
+		Assert.Contains("playing: menu (volume 0)", muted);
 		Assert.Contains(" AudioButton (audioOff) ", muted);
 
 		// OK is disabled on a locked car, so it keeps its size.

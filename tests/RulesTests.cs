@@ -101,11 +101,14 @@ public class RulesTests
 		Transform[] cells = grid.GetComponentsInChildren<Transform>().Skip(1).ToArray();
 		Assert.Equal(new[] { Vector3.zero, new Vector3(2, 0, 0), new Vector3(0, 2, 0) }, cells.Select(c => c.position));
 
-		// A pick (its cube hidden) takes one block of its colour; undo puts it back and shows it.
+		// An undo with no pick before it is dropped. A pick (its cube hidden) takes one block of
+		// its colour; undo puts it back and shows it.
+		ColorBoxMainScript.revocation = true;
+		Frames(1);
 		picked.active = false;
 		ColorBoxMainScript.currentCube = picked;
 		ColorBoxMainScript.currentColorCubeNum = 2;
-		Frames(1);
+		Frames(2);
 		Assert.Equal(new[] { 4, 2 }, new[] { ColorBoxMainScript.CubeNum, ColorBoxMainScript.colorCube[2] });
 		ColorBoxMainScript.revocation = true;
 		Frames(1);
@@ -122,6 +125,7 @@ public class RulesTests
 		AudioPosControl corner = null;
 		Scene(() => {
 			game = Add<GameMusicScript>("GameMusic");
+			game.gameMusic = new AudioClip();
 			game.carMusic = new AudioClip();
 			AudioSource source = Add<AudioSource>("Music");
 			source.clip = new AudioClip();
@@ -133,6 +137,7 @@ public class RulesTests
 			corner = Add<AudioPosControl>("AudioPos");
 		});
 		Frames(1);
+		Assert.True(game.gamemusic.isPlaying);
 		AudioSource car = game.gameObject.GetComponents<AudioSource>()[1];
 		GameMusicScript.SetCarMusic(true);
 		Frames(1);
@@ -177,7 +182,11 @@ public class RulesTests
 			words.word = new[] { word };
 			sprite = Add<SpriteProbe>("Puppet");
 			sprite.gameObject.AddComponent<test>();
-			platform = Add<MovingPlatform>("Platform").gameObject;
+			MovingPlatform slider = Add<MovingPlatform>("Platform");
+			slider.distance = 1;
+			slider.speed = 0.7f;
+			slider.stayTime = 10;
+			platform = slider.gameObject;
 			door = Add<OrgansDoor>("Door").gameObject;
 			door.GetComponent<OrgansDoor>().left = Add<OrgansSubDoor>("Left").transform;
 			door.GetComponent<OrgansDoor>().right = Add<OrgansSubDoor>("Right").transform;
@@ -194,6 +203,8 @@ public class RulesTests
 		Assert.True(debris != null);
 		Frames(300);
 		Assert.True(debris == null);
+		// The platform's last step of a leg lands on the end point, where it waits.
+		Assert.Equal(1f, platform.transform.position.x, 4);
 
 		sprite.gameObject.SendMessage("Init");
 		Assert.Equal(3, sprite.Anim);

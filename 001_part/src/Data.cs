@@ -135,8 +135,7 @@ public class Data : MonoBehaviour {
 		for(int i = 0; i < levelNum; i++){
 			string key = "level" + (i + 1);
 			
-			// Only logs. GetInt then returns 0, so a missing level reads as locked and a missing
-			// score as 0, not -1.
+			// Only logs. A missing level reads as locked and a missing score as -1, not played.
 			if(!PlayerPrefs.HasKey(key)){
 				Debug.LogError(key + " doesn't exist!");
 			} 
@@ -146,7 +145,7 @@ public class Data : MonoBehaviour {
 			if(!PlayerPrefs.HasKey(sKey)){
 				Debug.LogError(sKey + " doesn't exist!");
 			} 
-			levelScore[i] = PlayerPrefs.GetInt(sKey);
+			levelScore[i] = PlayerPrefs.GetInt(sKey, -1);
 		}
 		
 		for(int i = 0; i < carNum; i++){

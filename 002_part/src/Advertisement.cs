@@ -14,7 +14,8 @@ public class Advertisement : MonoBehaviour {
 		yield return www;
 		print("fuck " + www.error);
 		
-		renderer.material.mainTexture = www.texture;
+		if (www.error == null)
+			renderer.material.mainTexture = www.texture;
     }
 	
 	// Update is called once per frame

@@ -17,14 +17,16 @@ public class ButtonscaleScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// A static flag shared by every instance, so the first button to reach Update clears it
-		// and the rest may never reset their scale.
+		// A static flag shared by every instance, cleared in LateUpdate once each button has
+		// reset its scale.
 		if(judge)
 		{
 			this.transform.localScale=buttonScale;
-			
-			judge=false;
 		}
+	}
+	void LateUpdate()
+	{
+		judge=false;
 	}
 	void OnMouseEnter()
 	{

@@ -51,9 +51,9 @@ public class ColorBoxMainScript: MonoBehaviour {
 					beforeColorCubeNum=-1;
 			
 					currentCube=null;
-					
-					revocation=false;
 			}
+			// A request with no pick to undo is dropped, so it cannot undo a later pick.
+			revocation=false;
 		}
 		
 		if(currentCube!=null&&currentColorCubeNum!=-1)

@@ -17,11 +17,12 @@ public class GUIMusicScript : MonoBehaviour {
 		GUImusic=this.gameObject.AddComponent<AudioSource>();
 		GUImusic.clip=GUIMusic;
 		// playOnAwake has no effect on a source added at runtime, because that source's Awake has
-		// already run.
+		// already run, so the music is started here.
 		GUImusic.playOnAwake=true;
 		GUImusic.loop=true;		
 		GUImusic.volume=GUIVolume;
 		GUImusic.panLevel=GUIPanLevel;
+		GUImusic.Play();
 		
 		GUIjudge=false;
 	}

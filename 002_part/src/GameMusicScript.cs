@@ -62,6 +62,8 @@ public class GameMusicScript : MonoBehaviour {
 		gamemusic.playOnAwake=true;
 		gamemusic.loop=true;			
 		gamemusic.volume=gameVolume;
+		// A source added at runtime has already woken, so playOnAwake alone would not start it.
+		gamemusic.Play();
 
 						
 		brakemusic.clip=brakeMusic;
@@ -87,11 +89,11 @@ public class GameMusicScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Play restarts the clip whenever it is called, so holding a flag true restarts the sound
-		// on every frame.
+		// Play restarts the clip whenever it is called, so a held flag starts a sound only once.
 		if(carJudge)
 		{
-			carmusic.Play();
+			if(!carmusic.isPlaying)
+				carmusic.Play();
 		}
 		else
 		{
@@ -106,7 +108,8 @@ public class GameMusicScript : MonoBehaviour {
 		
 		if(brakeJudge)
 		{
-			brakemusic.Play();
+			if(!brakemusic.isPlaying)
+				brakemusic.Play();
 		}
 		else
 		{
@@ -115,7 +118,8 @@ public class GameMusicScript : MonoBehaviour {
 		
 		if(crashJudge)
 		{
-			crashmusic.Play();
+			if(!crashmusic.isPlaying)
+				crashmusic.Play();
 		}
 		else
 		{

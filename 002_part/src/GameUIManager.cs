@@ -342,12 +342,14 @@ public class GameUIManager : MonoBehaviour
 
     public void StartCountdown()
     {
+        state = UIState.Countdown;
         UIButton uiButton = pauseIcon.GetComponent<UIButton>();
         uiButton.SetControlState(UIButton.CONTROL_STATE.DISABLED);
     }
 
     public void EndCountdown()
     {
+        state = UIState.InGame;
         UIButton uiButton = pauseIcon.GetComponent<UIButton>();
         uiButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
     }

@@ -90,6 +90,7 @@ public class Gold : MonoBehaviour
 
     public void ResetGold()
     {
+        isTrig = false;
         collider.enabled = true;
         renderer.enabled = true;
         gameObject.transform.position = orgPosition;

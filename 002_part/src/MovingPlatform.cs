@@ -47,6 +47,7 @@ public class MovingPlatform : MonoBehaviour {
 		{
 			moveDis = distance;
 			bArrive = true;
+			transform.position = orginalPos + (moveDis * curDir);
 		}
 
 		if (bArrive) {

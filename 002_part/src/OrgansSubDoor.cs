@@ -56,6 +56,7 @@ public class OrgansSubDoor : MonoBehaviour {
 		{
 			moveDis = distance;
 			bArrive = true;
+			transform.position = orginalPos + (moveDis * curDir);
 		}
 		
 		if (bArrive) {

@@ -25,7 +25,7 @@ public class ProgressBarScript : MonoBehaviour {
 				i++;
 			}
 			game.Value=Application.GetStreamProgressForLevel(scene);//StreamProgressLevel()取得加载信息
-		}else if(Application.GetStreamProgressForLevel(scene)==1){
+		}else if(scene!=null&&Application.GetStreamProgressForLevel(scene)==1){
 			Application.LoadLevel(scene);
 		}
 	}

@@ -120,7 +120,7 @@ public class creatFlagButtonScript : MonoBehaviour
 			countryName.GetComponentInChildren<SpriteText> ().Text = displayFlags [0].name;
 		}
 		backupCountryName = countryName.GetComponentInChildren<SpriteText> ().Text;
-		LogoScript.countryName = displayFlags [0].name;
+		LogoScript.countryName = displayFlags [displayNum].name;
 		if (!UIPlusScript.enter) {
 			// countryLanguage must hold an integer, or Parse throws.
 			language = int.Parse (XMlScript.countryLanguage [0]);

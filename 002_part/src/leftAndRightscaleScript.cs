@@ -15,8 +15,11 @@ public class leftAndRightscaleScript : MonoBehaviour {
 	void Update(){
 		if(judge){
 			transform.localScale=buttonScale;
-			judge=false;
 		}
+	}
+	// Cleared after every instance's Update has seen it.
+	void LateUpdate(){
+		judge=false;
 	}
 	void OnMouseEnter () {
 		 transform.localScale=new Vector3(buttonScale.x+size,buttonScale.y+size,buttonScale.z+size);

@@ -150,7 +150,7 @@ public class levelScript : MonoBehaviour {
 			unlockpicture.SetActiveRecursively(false);
 			levelState.levelState(true);
 		}else if(UIPlusScript.currentStatus=="SelectLevel"&&judge){
-			scoreMaxText.text=""+starMaxNum[levelNumber];
+			scoreMaxText.text=""+scoreMax[levelNumber];
 			unlockpicture.SetActiveRecursively(true);
 			levelState.levelState(false);
 		}else if(!levelunlockState[levelNumber]&&UIPlusScript.currentStatus=="SelectLevel"){
