@@ -7,7 +7,7 @@ public class CarDeadScript : MonoBehaviour
 	/// </summary>
 	public static bool judge = true;
 	public float time = 0;
-	private float n = 0;
+	private float airTime = 0;
 	private GameObject car;
 	private RaycastHit hit;
 	public float distance = 100.0f;
@@ -21,7 +21,7 @@ public class CarDeadScript : MonoBehaviour
 	        {
 	            checkCar = true;
 	        }
-	        n = 0;
+	        airTime = 0;
 	    }
 	}
 	private bool checkCar = false;
@@ -43,14 +43,14 @@ public class CarDeadScript : MonoBehaviour
 	    WrongWayScript.dead = true;
 	    ptrLevelManager.Retry();
 	    judge = false;
-	    n = 0;
+	    airTime = 0;
 	}
 	public void dead()
 	{
 	    WrongWayScript.dead = true;
 	    ptrLevelManager.Fail();
 	    judge = false;
-	    n = 0;
+	    airTime = 0;
 	}
 	void Update ()
 	 {
@@ -67,13 +67,13 @@ public class CarDeadScript : MonoBehaviour
 	  if (car != null && Physics.Raycast(car.transform.position,-1 * Vector3.up, out hit, distance) && hit.transform.name != car.name)
 	  {
 	      WrongWayScript.dead = false;
-	      n = 0;
+	      airTime = 0;
 	  }
 	  else if(car != null && judge)
 	  {
 	      WrongWayScript.dead = true;
-	       n += Time.deltaTime;
-	       if (n >= time)
+	       airTime += Time.deltaTime;
+	       if (airTime >= time)
 	      {
 	          dead();
 	

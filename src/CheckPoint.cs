@@ -6,7 +6,7 @@ public class CheckPoint : MonoBehaviour
     /// This counter is shared by all checkpoints, so index records the order they were passed in.
     /// Every Start resets it to zero.
     /// </summary>
-    public static int gobalIndex;
+    public static int globalIndex;
 
     public GameObject flag;
     public Texture unCheck;
@@ -17,11 +17,11 @@ public class CheckPoint : MonoBehaviour
 
     private Material ownFlagMat;
 
-    private GameObject g;    
+    private GameObject wrongWay;    
 
 	void Start ()
     {
-        gobalIndex = 0;
+        globalIndex = 0;
         
         index = 0;
         bChecked = false;
@@ -30,7 +30,7 @@ public class CheckPoint : MonoBehaviour
 
         // Only the flag's second material is retextured.
         ownFlagMat = (Material)flag.renderer.materials.GetValue(1);
-        g = GameObject.Find("wrongWay");
+        wrongWay = GameObject.Find("wrongWay");
 	}
 
     public void Init()
@@ -52,10 +52,10 @@ public class CheckPoint : MonoBehaviour
         if (other.name != "Body" || bChecked)
             return;
 
-        if (g != null)
-            g.GetComponent<WrongWayScript>().recordCheckPoint();
-        gobalIndex++;
-        index = gobalIndex;       
+        if (wrongWay != null)
+            wrongWay.GetComponent<WrongWayScript>().recordCheckPoint();
+        globalIndex++;
+        index = globalIndex;       
         bChecked = true;
 
         ownFlagMat.SetTexture("_MainTex", check);

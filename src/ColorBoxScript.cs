@@ -11,9 +11,9 @@ public class ColorBoxScript : MonoBehaviour {
 	
 	Transform[] cubes;
 	
-	static public bool[] cubeStatues;
+	static public bool[] cubeStatus;
 	
-	static public bool staticJduge=true;
+	static public bool staticJudge=true;
 	// Use this for initialization
 	void Awake () {
 		
@@ -25,18 +25,18 @@ public class ColorBoxScript : MonoBehaviour {
 		{
 			// The status array is allocated only once per static lifetime, so states already set
 			// are kept when the scene reloads.
-			if(staticJduge)
+			if(staticJudge)
 			{
-				cubeStatues =new bool[cubes.Length-1];
+				cubeStatus =new bool[cubes.Length-1];
 				for(int i=0;i!=cubes.Length;i++)
 				{
 					if(i!=0)
 					{
-						cubeStatues [i-1]=false;
+						cubeStatus [i-1]=false;
 					}
 				}
 				
-				staticJduge=false;
+				staticJudge=false;
 			}
 			
 			for(int i=0;i!=cubes.Length;i++)
@@ -70,7 +70,7 @@ public class ColorBoxScript : MonoBehaviour {
 				{
 					cubes[num].position=sum;
 					
-					if(cubeStatues[num-1])
+					if(cubeStatus[num-1])
 					{
 						Destroy(cubes[num].gameObject);
 					}

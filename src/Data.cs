@@ -36,7 +36,7 @@ public class Data : MonoBehaviour {
 	private static int droppedFromRoad;
 	
 	//Flurry Data
-	private static int hasFPSEnventSent;
+	private static int hasFPSEventSent;
 
 	void Awake(){
 		// The static arrays take their sizes from this instance's inspector counts, and every
@@ -127,8 +127,8 @@ public class Data : MonoBehaviour {
 		droppedFromRoad = 0;
 		PlayerPrefs.SetInt("DroppedFromRoad", droppedFromRoad);
 		
-		hasFPSEnventSent = 0;
-		PlayerPrefs.SetInt("FPSEventSent", hasFPSEnventSent);
+		hasFPSEventSent = 0;
+		PlayerPrefs.SetInt("FPSEventSent", hasFPSEventSent);
 	}
 	
 	void GetData(){
@@ -189,7 +189,7 @@ public class Data : MonoBehaviour {
 		speedupByConveyor = PlayerPrefs.GetInt("SpeedupByConveyor");
 		droppedFromRoad = PlayerPrefs.GetInt("DroppedFromRoad");
 		
-		hasFPSEnventSent = PlayerPrefs.GetInt("FPSEventSent");
+		hasFPSEventSent = PlayerPrefs.GetInt("FPSEventSent");
 	}
 	
 	public static void UnLockLevel(int index){
@@ -406,11 +406,11 @@ public class Data : MonoBehaviour {
 	
 	//Flurry
 	public static void SendFPSEvent(){
-		hasFPSEnventSent = 1;
-		PlayerPrefs.SetInt("FPSEventSent", hasFPSEnventSent);
+		hasFPSEventSent = 1;
+		PlayerPrefs.SetInt("FPSEventSent", hasFPSEventSent);
 	}
 	
 	public static int GetFPSEventState(){
-		return hasFPSEnventSent;
+		return hasFPSEventSent;
 	}	
 }

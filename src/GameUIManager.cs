@@ -50,7 +50,7 @@ public class GameUIManager : MonoBehaviour
     private int totalScore;
     private int starNum = 0;
 
-    private int glodCollectNum;
+    private int goldCollectNum;
 
     void Start()
     {
@@ -237,7 +237,7 @@ public class GameUIManager : MonoBehaviour
         }
     }
 
-    public void Pass(int glodNum, int goldWeight, int timeReword, int timeWeight, string timeText)
+    public void Pass(int goldNum, int goldWeight, int timeReward, int timeWeight, string timeText)
     {
         // The Settlement state makes Space/Return go to Next and R restart.
         state = UIState.Settlement;
@@ -254,11 +254,11 @@ public class GameUIManager : MonoBehaviour
             button.transform.localScale = new Vector3(1, 1, 1);
 
 
-        glodCollectNum = glodNum;
+        goldCollectNum = goldNum;
         // Total is time reward times its weight plus gold count times its weight. For example,
         // 40*10 + 12*5 = 460.
-        int timeScore = timeReword * timeWeight;
-        goldScore = glodCollectNum * goldWeight;
+        int timeScore = timeReward * timeWeight;
+        goldScore = goldCollectNum * goldWeight;
         totalScore = timeScore + goldScore;
 
         int curLevel = Controller.GetCurSelectedLevel();
@@ -286,7 +286,7 @@ public class GameUIManager : MonoBehaviour
         settlementGold.SetActiveRecursively(true);
         settlementGold.animation.Play();
 
-        textGoldNum.Text = string.Empty + glodCollectNum;
+        textGoldNum.Text = string.Empty + goldCollectNum;
         textGoldScore.Text = string.Empty + goldScore;
     }
 

@@ -24,7 +24,7 @@ public class LevelManager : MonoBehaviour
 	private const int   maxTime = 300;
 	
 	private GameUIManager	ptrGameUIManager;
-	private int				glodCollectNum;
+	private int				goldCollectNum;
 	
 	public AudioClip[] 		bgSounds;
 	public float[]			bgSoundVolume;
@@ -40,13 +40,13 @@ public class LevelManager : MonoBehaviour
 	
 	public ControlType controlType;
 
-	private GameObject g;
+	private GameObject wrongWay;
 
 	public FPSEvent fpsEvent;
 	// Use this for initialization
 	void Awake()
 	{
-		glodCollectNum = 0;
+		goldCollectNum = 0;
 		if(birthPoint != null)
 		{
 			birthPoint.renderer.enabled = false;
@@ -68,7 +68,7 @@ public class LevelManager : MonoBehaviour
 
 		ptrGameUIManager = GameObject.Find("UICamera").GetComponent<GameUIManager>();
 		ptrGameUIManager.Init();
-		ptrGameUIManager.SetGoldNum("" + glodCollectNum);
+		ptrGameUIManager.SetGoldNum("" + goldCollectNum);
 
 		ptrTimer = GameObject.FindWithTag("Timer").GetComponent<Timer>();
 		// Level 0 shows the tutorial instead of counting down, so input stays off until something
@@ -104,7 +104,7 @@ public class LevelManager : MonoBehaviour
 		countdownAudio = gameObject.AddComponent<AudioSource>();
 
 		// May be null in levels without a wrong-way object; every use checks for that.
-		g = GameObject.Find("wrongWay");
+		wrongWay = GameObject.Find("wrongWay");
 	}
 
 	public void Retry()
@@ -136,7 +136,7 @@ public class LevelManager : MonoBehaviour
 
 		// Index 0 means no checkpoint reached yet: a full reset of props, coins, timer and
 		// position, then a fresh countdown.
-		if(CheckPoint.gobalIndex == 0)
+		if(CheckPoint.globalIndex == 0)
 		{
 			CrashedObject[] crashedObjects = FindObjectsOfType(typeof(CrashedObject)) as CrashedObject[];
 			foreach(CrashedObject obj in crashedObjects)
@@ -153,8 +153,8 @@ public class LevelManager : MonoBehaviour
 			{
 				balloon.ResetObject();
 			}
-			glodCollectNum = 0;
-			ptrGameUIManager.SetGoldNum("" + glodCollectNum);
+			goldCollectNum = 0;
+			ptrGameUIManager.SetGoldNum("" + goldCollectNum);
 			// The block bar goes back to the saved counts, as the coins go back to 0.
 			foreach(BlockManager blockManager in FindObjectsOfType(typeof(BlockManager)))
 				blockManager.Init();
@@ -174,9 +174,9 @@ public class LevelManager : MonoBehaviour
 			ptrTimer.ResetTime();
 			StartCoroutine( Countdown());
 
-			if(g != null)
+			if(wrongWay != null)
 			{
-				g.GetComponent<WrongWayScript>().init();
+				wrongWay.GetComponent<WrongWayScript>().init();
 			}
 		}
 		else
@@ -186,11 +186,11 @@ public class LevelManager : MonoBehaviour
 			CheckPoint[] checkPoints = FindObjectsOfType(typeof(CheckPoint)) as CheckPoint[];
 			foreach(CheckPoint o in checkPoints)
 			{
-				if(o.GetIndex() == CheckPoint.gobalIndex)
+				if(o.GetIndex() == CheckPoint.globalIndex)
 				{
-					if(g != null)
+					if(wrongWay != null)
 					{
-						g.GetComponent<WrongWayScript>().initFromCheckPoint();
+						wrongWay.GetComponent<WrongWayScript>().initFromCheckPoint();
 					}
 					car.position = o.transform.position;
 					car.rotation = o.transform.rotation;
@@ -213,7 +213,7 @@ public class LevelManager : MonoBehaviour
 			fpsEvent.RetryGame();
 		}
 		// Forces the next Retry down the full-reset branch.
-		CheckPoint.gobalIndex = 0;
+		CheckPoint.globalIndex = 0;
 		CheckPoint[] checkPoints = FindObjectsOfType(typeof(CheckPoint)) as CheckPoint[];
 		foreach(CheckPoint o in checkPoints)
 		{
@@ -304,7 +304,7 @@ public class LevelManager : MonoBehaviour
 		}
 		string timeText = ptrTimer.GetTimeText();
 
-		ptrGameUIManager.Pass(glodCollectNum, goldWeight, timeScore, timeWeight, timeText);
+		ptrGameUIManager.Pass(goldCollectNum, goldWeight, timeScore, timeWeight, timeText);
 	}
 	
 	public void Fail()
@@ -315,8 +315,8 @@ public class LevelManager : MonoBehaviour
 
 	public void GetGold()
 	{
-		glodCollectNum++;
-		ptrGameUIManager.SetGoldNum("" + glodCollectNum);
+		goldCollectNum++;
+		ptrGameUIManager.SetGoldNum("" + goldCollectNum);
 	}
 
 	// Update is called once per frame

@@ -22,7 +22,7 @@ public class MovingPlatform : MonoBehaviour {
 
 	private Vector3 predefinedDir;
 	private Vector3 curDir;
-	private Vector3 orginalPos;
+	private Vector3 originalPos;
 	private float moveDis;
 	private bool bArrive = false;
 	private float stayTimer = 0.0f;
@@ -32,7 +32,7 @@ public class MovingPlatform : MonoBehaviour {
 		UpdateDir();
 		moveDis = 0.0f;
 		curDir = predefinedDir;
-		orginalPos = transform.position;
+		originalPos = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -47,7 +47,7 @@ public class MovingPlatform : MonoBehaviour {
 		{
 			moveDis = distance;
 			bArrive = true;
-			transform.position = orginalPos + (moveDis * curDir);
+			transform.position = originalPos + (moveDis * curDir);
 		}
 
 		if (bArrive) {
@@ -61,11 +61,11 @@ public class MovingPlatform : MonoBehaviour {
 			moveDis = 0.0f;
 			stayTimer = 0.0f;
 			bArrive = false;
-			orginalPos = transform.position;
+			originalPos = transform.position;
 		} else {
 			// The position is derived from the leg's start plus the distance travelled, not added
 			// up from per-frame steps, so rounding does not drift.
-			transform.position = orginalPos + (moveDis * curDir);
+			transform.position = originalPos + (moveDis * curDir);
 		}
 
 

@@ -12,7 +12,7 @@ public class OrgansSubDoor : MonoBehaviour {
 
 	private Vector3 predefinedDir;
 	private Vector3 curDir;
-	private Vector3 orginalPos;
+	private Vector3 originalPos;
 	private bool bArrive = false;
 	private bool bStop = false;
 	private float moveDis;
@@ -21,7 +21,7 @@ public class OrgansSubDoor : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		moveDis = 0.0f;
-		orginalPos = transform.position;
+		originalPos = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class OrgansSubDoor : MonoBehaviour {
 
 			// Jumps the leg origin to the far end and keeps moveDis at restDis, so the opening leg
 			// continues from the point where the door halted.
-			orginalPos = orginalPos + (curDir * distance);
+			originalPos = originalPos + (curDir * distance);
 			curDir = -curDir;
 			moveDis = restDis;
 			stayTimer = 0.0f;
@@ -56,7 +56,7 @@ public class OrgansSubDoor : MonoBehaviour {
 		{
 			moveDis = distance;
 			bArrive = true;
-			transform.position = orginalPos + (moveDis * curDir);
+			transform.position = originalPos + (moveDis * curDir);
 		}
 		
 		if (bArrive) {
@@ -68,9 +68,9 @@ public class OrgansSubDoor : MonoBehaviour {
 			moveDis = 0.0f;
 			stayTimer = 0.0f;
 			bArrive = false;
-			orginalPos = transform.position;
+			originalPos = transform.position;
 		} else {
-			transform.position = orginalPos + (moveDis * curDir);
+			transform.position = originalPos + (moveDis * curDir);
 		}
 
 	}
@@ -114,13 +114,13 @@ public class OrgansSubDoor : MonoBehaviour {
 		}
 			
 		float yHalf = transform.localScale.y * transform.parent.localScale.y * 0.25f;
-		Vector3 upOffeset = transform.up * yHalf;
-		if (Physics.Raycast(transform.position - upOffeset, -predefinedDir, out hitInfo, xHalf * 1.1f) &&
+		Vector3 upOffset = transform.up * yHalf;
+		if (Physics.Raycast(transform.position - upOffset, -predefinedDir, out hitInfo, xHalf * 1.1f) &&
 			hitInfo.collider.name == "Body") {
 			return true;
 		}
 		
-		if (Physics.Raycast(transform.position + upOffeset, -predefinedDir, out hitInfo, xHalf * 1.1f) &&
+		if (Physics.Raycast(transform.position + upOffset, -predefinedDir, out hitInfo, xHalf * 1.1f) &&
 			hitInfo.collider.name == "Body") {
 			return true;
 		}

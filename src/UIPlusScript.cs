@@ -124,7 +124,7 @@ public class UIPlusScript : MonoBehaviour {
 		car.SetActiveRecursively(true);
 	}
 	
-	void DowmKey()
+	void DownKey()
 	{
 		if(Input.GetKeyUp(KeyCode.LeftArrow))
 		{
@@ -200,11 +200,11 @@ public class UIPlusScript : MonoBehaviour {
 		}
 		
 		
-		// DowmKey can run twice in one frame when playJudge and downJudge are both true, but
+		// DownKey can run twice in one frame when playJudge and downJudge are both true, but
 		// GetKeyUp and GetKeyDown both report the same key again.
 		if(playJudge)
 		{
-			DowmKey();
+			DownKey();
 		}
 		
 		if(num==3)
@@ -217,7 +217,7 @@ public class UIPlusScript : MonoBehaviour {
 		}
 		if(downJudge)
 		{	
-			DowmKey();
+			DownKey();
 		}
 		
 		//音樂

@@ -14,7 +14,7 @@ public class cameraPathScript : MonoBehaviour
 	public static bool rotateJudge=false;
 	public wordRotate wordR;
 	Quaternion start;
-	public static Quaternion cameraRotaion;
+	public static Quaternion cameraRotation;
 	public static Vector3  cameraPoint;
 	public static bool enterLevel=false;
 	public GameObject screen;

@@ -16,7 +16,7 @@ public class creatFlagButtonScript : MonoBehaviour
 	private int countryNum;
 	public float distance = 50;
 	public float rightDistance = 50;
-	private bool judgeOod = false;
+	private bool judgeOdd = false;
 	public GameObject countryName;
 	private GameObject[] countryNames;
 	public static string backupCountryName;
@@ -56,7 +56,7 @@ public class creatFlagButtonScript : MonoBehaviour
 		// An odd count gets one extra disabled button so both columns are equal. Example: 7
 		// countries give 8 buttons, 4 per column.
 		if (countryNum % 2 != 0) {
-			judgeOod = true;
+			judgeOdd = true;
 			countryNum++;
 		}
 		
@@ -70,7 +70,7 @@ public class creatFlagButtonScript : MonoBehaviour
 				buttons [i] = (GameObject)Instantiate (button, new Vector3 (old.x, old.y, old.z), button.transform.rotation);
 			}
 			
-			if (judgeOod && i + 1 == countryNum) {
+			if (judgeOdd && i + 1 == countryNum) {
 				buttons [i].GetComponentInChildren<UIButton> ().controlIsEnabled = false;
 				break;
 			}
@@ -95,7 +95,7 @@ public class creatFlagButtonScript : MonoBehaviour
 		}
 		
 		for (int i = 0; i != countryNum; ++i) {
-			if (judgeOod && i + 1 == countryNum) {
+			if (judgeOdd && i + 1 == countryNum) {
 				break;
 			}
 			// The flag sits 5 units right of its button and 0.5 forward; the name sits 12 units
@@ -138,7 +138,7 @@ public class creatFlagButtonScript : MonoBehaviour
 		if (buttonDisplay == 1) {
 			for (int i = 0; i != countryNum; ++i) {
 				buttons [i].active = true;
-				if (judgeOod && i + 1 == countryNum) {
+				if (judgeOdd && i + 1 == countryNum) {
 					buttons [i].GetComponentInChildren<UIButton> ().controlIsEnabled = false;
 					break;
 				}
@@ -149,7 +149,7 @@ public class creatFlagButtonScript : MonoBehaviour
 		} else if (buttonDisplay == 2) {
 			for (int i = 0; i != countryNum; ++i) {
 				buttons [i].active = false;
-				if (judgeOod && i + 1 == countryNum) {
+				if (judgeOdd && i + 1 == countryNum) {
 					break;
 				}
 				displayFlags [i].active = false;

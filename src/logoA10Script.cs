@@ -11,8 +11,8 @@ public class logoA10Script : MonoBehaviour
 			
 				// Runs window.open in the hosting web page, so it works only in the browser
 				// player.
-				string jsonLink = "window.open( '" + url + "')";
-				Application.ExternalEval(jsonLink);
+				string exec = "window.open( '" + url + "')";
+				Application.ExternalEval(exec);
 
 	}
 }
