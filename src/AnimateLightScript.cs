@@ -51,7 +51,7 @@ public class AnimateLightScript : MonoBehaviour {
             while (i < time) {
                 // Cos of the step index is mapped into 0..1, so intensity jumps between bright and
                 // dark. Step 0 gives 1, and step 3 gives about 0.005.
-                float amplitude = Mathf.Cos((float)i) * 0.5f + 0.5f;
+                float amplitude = Mathf.Cos(i) * 0.5f + 0.5f;
                 light.intensity = amplitude;
                 yield return new WaitForSeconds(UnityEngine.Random.Range(0.03f, 0.01f));
                 i++;

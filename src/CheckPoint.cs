@@ -29,7 +29,7 @@ public class CheckPoint : MonoBehaviour
         renderer.enabled = false;
 
         // Only the flag's second material is retextured.
-        ownFlagMat = (Material)flag.renderer.materials.GetValue(1);
+        ownFlagMat = flag.renderer.materials[1];
         wrongWay = GameObject.Find("wrongWay");
 	}
 

@@ -22,8 +22,7 @@ public class Cloud : MonoBehaviour {
         border.y = initVec.y;
         side = (int)initVec.z;
 
-        Vector3 position = new Vector3();
-        position = this.transform.position;
+        Vector3 position = this.transform.position;
 
         if (side == 0)
         {

@@ -38,11 +38,10 @@ public class FPSEvent : MonoBehaviour
         {
             fpsCounter++;
 
-            float ptime = Time.time;
-            if (ptime - fpsStartTime > MeasureTime)
+            if (Time.time - fpsStartTime > MeasureTime)
             {
                 // Frames counted over just over five seconds, divided by five. 300 frames give 60.
-                int fps = (int)(fpsCounter / 5.0f);
+                int fps = (int)(fpsCounter / MeasureTime);
                 string message = "framerate " + fps;
                 Playtomic.Log.CustomMetric(message);
 

@@ -257,7 +257,7 @@ public class GameUIManager : MonoBehaviour
         goldCollectNum = goldNum;
         // Total is time reward times its weight plus gold count times its weight. For example,
         // 40*10 + 12*5 = 460.
-        int timeScore = timeReward * timeWeight;
+        timeScore = timeReward * timeWeight;
         goldScore = goldCollectNum * goldWeight;
         totalScore = timeScore + goldScore;
 

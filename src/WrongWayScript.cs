@@ -200,7 +200,7 @@ public class WrongWayScript : MonoBehaviour
         {
             up = 1;
         }
-        float angle = Mathf.Acos(up) * 180 / 3.1415927f;
+        float angle = Mathf.Acos(up) * 180 / Mathf.PI;
         return angle;
     }
     

@@ -48,9 +48,9 @@ public class XMlScript : MonoBehaviour
 				// Only the matching group is read, and the loop stops right after it. If no group
 				// matches, countryNum stays 0.
 				if (ele1.Name == crowd) {
-					countryName [countryNum] = ele2.GetAttribute ("name").ToString ();
-					countryLanguage [countryNum] = ele2.GetAttribute ("language").ToString ();
-					countryDomain [countryNum++] = ele2.GetAttribute ("domain").ToString ();
+					countryName [countryNum] = ele2.GetAttribute ("name");
+					countryLanguage [countryNum] = ele2.GetAttribute ("language");
+					countryDomain [countryNum++] = ele2.GetAttribute ("domain");
 				}
 			}
 			if (ele1.Name == crowd) {
