@@ -83,9 +83,6 @@ public class levelScript : MonoBehaviour {
 		if(levelNum>11){
 			levelNum=11;
 		}
-		if(levelNum>11){
-			levelNum=11;
-		}
 		levelNumber=levelNum;
 		
 		ButtonScript.levelNum=levelNum;
