@@ -1,7 +1,7 @@
-// Jobs 13-24 (a level played from the menu on the host's test track), then the level rules they
-// rest on. The track (host/LevelScene.cs) runs along +z: coins at z 6-12, the colour-block crate
-// at 15, the gap left of the road at z 20-35, the checkpoint at 45, the doors at 60, the finish
-// at 165; the car tops out at 20 m/s (71 km/h).
+// A level played from the menu on the host's test track, then the level rules it rests on. The
+// track (host/LevelScene.cs) runs along +z: coins at z 6-12, the colour-block crate at 15, the gap
+// left of the road at z 20-35, the checkpoint at 45, the doors at 60, the finish at 165; the car
+// tops out at 20 m/s (71 km/h).
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -67,7 +67,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job13_TutorialThenCountdownStartsInputAndTimer()
+	public void TutorialThenCountdownStartsInputAndTimer()
 	{
 		GameRun run = Level1();
 		Assert.NotNull(Label(run, "Tutorial"));
@@ -87,7 +87,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job14_ArrowsDriveWithSpeedSoundCameraAndBlur()
+	public void ArrowsDriveWithSpeedSoundCameraAndBlur()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1.5");
@@ -101,7 +101,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job15_CoinsCountFlyOffAndComeBackOnRestart()
+	public void CoinsCountFlyOffAndComeBackOnRestart()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1.2", "wait 0.3");
@@ -113,7 +113,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job16_ColourBlockCountsOnTheBarAndIsSavedOnFinish()
+	public void ColourBlockCountsOnTheBarAndIsSavedOnFinish()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1.5", "wait 0.5");
@@ -127,7 +127,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job17_CheckpointFlipsItsFlagAndRetryKeepsTimerAndCoins()
+	public void CheckpointFlipsItsFlagAndRetryKeepsTimerAndCoins()
 	{
 		GameRun run = Driving();
 		Assert.Contains(" Flag (FlagDown) ", Label(run, "shown"));
@@ -143,7 +143,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job18_FallingIntoTheGapFailsAndRetriesFromTheStart()
+	public void FallingIntoTheGapFailsAndRetriesFromTheStart()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1.2", "wait 1.2", "hold LeftArrow 1", "hold UpArrow 0.6", "wait 1.2");
@@ -151,7 +151,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job19_WrongWayWarnsThenRetriesAfterThreeSeconds()
+	public void WrongWayWarnsThenRetriesAfterThreeSeconds()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 1", "wait 2", "hold LeftArrow 2");
@@ -164,7 +164,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job20_PauseFreezesTimeAndItsToggleMutes()
+	public void PauseFreezesTimeAndItsToggleMutes()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 0.5", "press P");
@@ -183,7 +183,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job21_RestartResetsCarCoinsTimerAndCheckpoint()
+	public void RestartResetsCarCoinsTimerAndCheckpoint()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 2.6", "press R", "wait 0.2");
@@ -192,7 +192,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job22_FinishShowsTheResultsSavesAndOpensTheNextLevel()
+	public void FinishShowsTheResultsSavesAndOpensTheNextLevel()
 	{
 		GameRun run = Driving();
 		run.Run("hold UpArrow 13", "wait 3");
@@ -218,7 +218,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job23_NextPlaysLevel2HomeGoesToTheTitleAndTheLastLevelRollsTheNames()
+	public void NextPlaysLevel2HomeGoesToTheTitleAndTheLastLevelRollsTheNames()
 	{
 		GameRun run = Driving();
 		string log = run.Run("hold UpArrow 13", "wait 3", "press Return", "wait 2");
@@ -238,7 +238,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job24_EachTrackPieceActsWhenMet()
+	public void EachTrackPieceActsWhenMet()
 	{
 		GameRun run = Driving();
 		// Stopped between the doors: they close on the car, halt there and hold it.

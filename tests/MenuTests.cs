@@ -1,4 +1,4 @@
-// JOBS.md 1-12 played through the host as typed commands, then the menu rules they rest on.
+// The menu played through the host as typed commands, then the menu rules it rests on.
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;

@@ -1,5 +1,5 @@
-// Job 25 (pieces no known scene holds, each placed as a scene would place it) and the rules the
-// jobs rest on, run through the engine in the test's own load context.
+// The pieces no known scene holds, each placed as a scene would place it, and the rules the game
+// rests on, run through the engine in the test's own load context.
 using System;
 using System.IO;
 using System.Linq;
@@ -44,7 +44,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job25_ScoreKeepingAndResultScreens()
+	public void ScoreKeepingAndResultScreens()
 	{
 		MainGUIScript gui = null;
 		Scene(() => {
@@ -70,7 +70,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job25_MenuPathColourGridAndPickUndo()
+	public void MenuPathColourGridAndPickUndo()
 	{
 		GameObject rc = null, grid = null, picked = null;
 		Scene(() => {
@@ -117,7 +117,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job25_MusicSwitchesCallbacksAndCornerPlacement()
+	public void MusicSwitchesCallbacksAndCornerPlacement()
 	{
 		GameMusicScript game = null;
 		MusicScript menu = null;
@@ -161,7 +161,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job25_AdvertDebrisRotatorsSpriteAndGizmos()
+	public void AdvertDebrisRotatorsSpriteAndGizmos()
 	{
 		Transform spinner = null, word = null;
 		wordRotate words = null;
