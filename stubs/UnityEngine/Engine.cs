@@ -27,15 +27,13 @@ namespace UnityEngine
 		internal static double time, realtime;
 		internal static float deltaTime = 1 / 60f;
 		internal static int frameCount;
+		// Awake waits while a scene builder runs; elsewhere it runs at once.
 		static bool building;
 
 		internal static Dictionary<int, string> sceneNames = new Dictionary<int, string>();
 		static Dictionary<int, Action> builders = new Dictionary<int, Action>();
 		static Dictionary<string, float> streamTimes = new Dictionary<string, float>();
 		internal static int loadedLevel = -1, pendingLevel = -1;
-
-		// Awake waits while a scene builder runs; elsewhere it runs at once.
-		static bool Deferring { get { return building; } }
 
 		public static void RegisterScene(int index, string name, Action build)
 		{
@@ -120,7 +118,7 @@ namespace UnityEngine
 			var added = new List<Component>();
 			foreach (Component c in list)
 				if (!c.gameObject.asset) { components.Add(c); added.Add(c); }
-			if (Deferring) pending.AddRange(added);
+			if (building) pending.AddRange(added);
 			else foreach (Component c in added) Wake(c);
 		}
 
@@ -149,7 +147,7 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray())
 			{
 				Behaviour b = c as Behaviour;
-				if (value && !c.awake) { if (Deferring) pending.Add(c); else Wake(c); }
+				if (value && !c.awake) { if (building) pending.Add(c); else Wake(c); }
 				else if (b != null && b.enabledRaw && c.awake && g.activeRaw == value) b.EngineEnable(value);
 			}
 			if (!value) foreach (Coroutine co in coroutines) if (co.owner.gameObject == g) co.done = true;
